@@ -11,7 +11,10 @@ public class LevelLoader : MonoBehaviour
     public void LoadNextLevel()
     {
         StartCoroutine(LoadLevel(SceneManager.GetActiveScene().buildIndex + 1)); //loads the next level to come after 'transitiontime'
-        FindObjectOfType<Health>().numOfHearts = FindObjectOfType<GameManager>().numOfHeartsOnLoad;  //sets hearts
+        if(FindObjectOfType<Health>() != null) //the main menu has no player
+        {
+            FindObjectOfType<Health>().numOfHearts = FindObjectOfType<GameManager>().numOfHeartsOnLoad;  //sets hearts
+        }
     }
     
     public IEnumerator LoadLevel (int levelIndex)

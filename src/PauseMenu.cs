@@ -42,6 +42,7 @@ public class PauseMenu : MonoBehaviour
     public void LoadMenu()
     {
         Time.timeScale = 1f; //unpauses
+        gameIsPaused = false;
         //resets game
         FindObjectOfType<GameManager>().score = 0;
         FindObjectOfType<GameManager>().deaths = 0;
