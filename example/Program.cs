@@ -61,7 +61,7 @@ Console.WriteLine($"  lever sprite {GameObject.Find("Lever").GetComponent<Sprite
 Tap(KeyCode.Escape, "paused");
 Tap(KeyCode.Escape, "resumed");
 Place(Scenes.KillBox, 0);
-Step("fell on the kill box", 1);
+Step("fell on the kill box", 2);
 Step("level restarted", 110);
 Place(Scenes.Pickups, 0);
 Step("picked up the gem again", 1);
