@@ -27,6 +27,9 @@ public class LevelLoader : MonoBehaviour
         {
             FindObjectOfType<PlayerCombat>().isDead = false;
         }
-        FindObjectOfType<Health>().numOfHearts = FindObjectOfType<GameManager>().numOfHeartsOnLoad;
+        if(FindObjectOfType<Health>() != null) //the main menu has no player
+        {
+            FindObjectOfType<Health>().numOfHearts = FindObjectOfType<GameManager>().numOfHeartsOnLoad;
+        }
     }
 }

@@ -207,6 +207,7 @@ public class PlayerCombat : MonoBehaviour
             }
             force.y = yKnockbackTakenHere; //gets the extra knockback from the enemy
             rb.AddForce(-force *  knockbackTaken); //adds the knockback at the speed taken
+            yield return new WaitForFixedUpdate(); //pushes again next physics step, until the knockback duration is over
         }
         yield return new WaitForSecondsRealtime(.2f); //knockback effect lasts
         gotHurtByHazard = false;

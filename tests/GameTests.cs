@@ -179,6 +179,9 @@ public class GameTests
         Place(Scenes.Enemy);
         Assert.Equal(5, Hp.health);
         Assert.True(Playing("PlayerSwordHit"));
+        float rise = Body.velocity.y;
+        Frames(1);
+        Assert.True(Body.velocity.y > rise); //the knockback goes on after the hurt frame
         Place(Scenes.Enemy - 5);
         Place(Scenes.Enemy);
         Assert.Equal(5, Hp.health);

@@ -117,4 +117,6 @@ namespace UnityEngine
         internal readonly float end;
         public WaitForSecondsRealtime(float seconds) { end = Time.unscaledTime + seconds; }
     }
+
+    public class WaitForFixedUpdate { } // resumes after the next physics step, so not while time stands still
 }

@@ -65,7 +65,8 @@ namespace UnityEngine
             foreach (var r in routines.ToArray())
             {
                 if (r.frame == frameCount || r.routine.Current is WaitForSeconds w && Time.time < w.end
-                    || r.routine.Current is WaitForSecondsRealtime u && Time.unscaledTime < u.end) continue;
+                    || r.routine.Current is WaitForSecondsRealtime u && Time.unscaledTime < u.end
+                    || r.routine.Current is WaitForFixedUpdate && Time.timeScale == 0) continue;
                 routines.Remove(r);
                 if (!r.owner.destroyed && r.owner.gameObject.activeInHierarchy) StartCoroutine(r.owner, r.routine);
             }
