@@ -100,10 +100,10 @@ public static class Scenes
         Collider("Enemy", Enemy, 0, true, "Enemies").AddComponent<Enemy>();
         GameObject lever = Collider("Lever", Lever, 0, true);
         lever.AddComponent<SpriteRenderer>();
-        Lever switchOn = lever.AddComponent<Lever>();
-        switchOn.leverOn = new Sprite { name = "leverOn" };
-        switchOn.effector = Obj("BlueDoor", Lever + 5, 0);
-        switchOn.effector.AddComponent<PlatformEffector2D>();
+        Lever leverSwitch = lever.AddComponent<Lever>();
+        leverSwitch.leverOn = new Sprite { name = "leverOn" };
+        leverSwitch.effector = Obj("BlueDoor", Lever + 5, 0);
+        leverSwitch.effector.AddComponent<PlatformEffector2D>();
         Collider("LevelExit", Exit, 0, true).AddComponent<LevelExit>();
     }
 
